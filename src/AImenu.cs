@@ -58,7 +58,7 @@ public class AImenu : MonoBehaviour
 
 
 
-         if(distance < attackRange && Time.time > attackTime){
+         if(distance < attackRange && die == false && Time.time > attackTime){
         
             target.SendMessage("enemy", maximumHitPoints);
             attackTime = Time.time + attackRepeatTime;
@@ -72,7 +72,7 @@ public class AImenu : MonoBehaviour
     public virtual void ApplyDamage(float damage) {
         hitPointsdamage = hitPointsdamage - damage;
         // Dying here changes no score counter, so menu enemies never affect level progress.
-        if (hitPointsdamage < 10){
+        if (hitPointsdamage < 10 && die == false){
         
         anim.SetBool("Die", true);
         die = true;

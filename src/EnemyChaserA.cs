@@ -69,7 +69,7 @@ public class EnemyChaserA : MonoBehaviour
 
 
 
-         if(distance < attackRange && Time.time > attackTime){
+         if(distance < attackRange && die == false && Time.time > attackTime){
         
             target.SendMessage("enemy", maximumHitPoints);
             attackTime = Time.time + attackRepeatTime;

@@ -65,7 +65,7 @@ public class EnemyChaserB : MonoBehaviour
 
 
 
-         if(distance < attackRange && Time.time > attackTime){
+         if(distance < attackRange && die == false && Time.time > attackTime){
         
             // Damage is sent at most once per attackRepeatTime, which is 1.5 seconds by default.
             target.SendMessage("enemy", maximumHitPoints);

@@ -68,7 +68,7 @@ public class EnemyChaserC : MonoBehaviour
 
          // attackTime holds the earliest moment of the next hit, so repeats come every 1.5 seconds
          // by default.
-         if(distance < attackRange && Time.time > attackTime){
+         if(distance < attackRange && die == false && Time.time > attackTime){
         
             target.SendMessage("enemy", maximumHitPoints);
             attackTime = Time.time + attackRepeatTime;

@@ -64,7 +64,7 @@ public class EnemyChaserD : MonoBehaviour
 
 
 
-         if(distance < attackRange && Time.time > attackTime){
+         if(distance < attackRange && die == false && Time.time > attackTime){
         
             // The target receives an "enemy" message at most once per attackRepeatTime seconds.
             target.SendMessage("enemy", maximumHitPoints);

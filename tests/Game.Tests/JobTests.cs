@@ -174,7 +174,7 @@ public class JobTests
         Assert.True(anim.GetBool("Die"));
         Assert.Equal(0, anim.speed);
         Assert.Equal(new Vector3(0, 0, 2), Find("Effect").Single().transform.position);
-        Engine.Frame(4.75f);
+        Assert.DoesNotContain("SendMessage enemy", Printed(() => Engine.Frame(4.75f)));
         Assert.Single(Find("Enemy"));
         Engine.Frame(0.25f);
         Assert.Empty(Find("Enemy"));
