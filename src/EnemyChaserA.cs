@@ -90,7 +90,7 @@ public class EnemyChaserA : MonoBehaviour
         // Starting at 100 with hits of 10, the ninth hit leaves exactly 10 and the tenth triggers
         // death.
         if (hitPointsdamage < 10){
-        ((Collider)GetComponent(typeof(Collider))).enabled = false;
+        GetComponent<Collider>().enabled = false;
         Scorelvl.score--;
         Scorelvl1.score--;
         anim.SetBool("Die", true);

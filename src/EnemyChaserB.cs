@@ -85,7 +85,7 @@ public class EnemyChaserB : MonoBehaviour
     public virtual void ApplyDamage(float damage) {
         hitPointsdamage = hitPointsdamage - damage;
         if (hitPointsdamage < 10){
-        ((Collider)GetComponent(typeof(Collider))).enabled = false;
+        GetComponent<Collider>().enabled = false;
         // Only the Scorelvl counter drops for this enemy.
         Scorelvl.score--;
         anim.SetBool("Die", true);

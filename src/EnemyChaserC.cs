@@ -88,7 +88,7 @@ public class EnemyChaserC : MonoBehaviour
         hitPointsdamage = hitPointsdamage - damage;
         // Ten hits of 10 from 100 reach 0 and pass the below-10 check.
         if (hitPointsdamage < 10){
-        ((Collider)GetComponent(typeof(Collider))).enabled = false;
+        GetComponent<Collider>().enabled = false;
         // This enemy lowers only the Scorelvl counter.
         Scorelvl.score--;
         anim.SetBool("Die", true);

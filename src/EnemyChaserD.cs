@@ -86,7 +86,7 @@ public class EnemyChaserD : MonoBehaviour
     public virtual void ApplyDamage(float damage) {
         hitPointsdamage = hitPointsdamage - damage;
         if (hitPointsdamage < 10){
-        ((Collider)GetComponent(typeof(Collider))).enabled = false;
+        GetComponent<Collider>().enabled = false;
         Scorelvl.score--;
         anim.SetBool("Die", true);
         die = true;

@@ -9,13 +9,11 @@ public class NewBehaviourScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		float yyy;
 		Vector3 pos;
 		// Holds the object at a floor of -3.2 and sets Attack on every frame it would go lower.
 		if(transform.position.y < -3.2f){
-	    yyy = -3.2f;
         pos = transform.position;
-		pos.y = yyy;
+		pos.y = -3.2f;
 
 		transform.position = pos;
 		anim.SetBool("Attack", true);

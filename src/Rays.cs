@@ -20,8 +20,7 @@ public class Rays : MonoBehaviour {
 	}
 	
 	 public virtual IEnumerator tim () {
-        bool gg = true;
-       if (health == gg) {
+       if (health) {
         // Timeline: obr appears at 1 s, obj1 at 3 s, and "Start" reloads at 8 s.
         yield return new WaitForSeconds(1);
        obr.SetActive(true);
@@ -33,8 +32,7 @@ public class Rays : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-		bool g = true;
-        if (health == g){
+        if (health){
            StartCoroutine(tim ());}
 	if(Input.GetMouseButtonDown(0))
         {

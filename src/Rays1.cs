@@ -18,8 +18,7 @@ public class Rays1 : MonoBehaviour {
 	}
 	
 	 public virtual IEnumerator tim () {
-        bool gg = true;
-       if (health == gg) {
+       if (health) {
         // obr appears after 1 s, and "Start" reloads 7 s later, at 8 s in total.
         yield return new WaitForSeconds(1);
        obr.SetActive(true);
@@ -29,8 +28,7 @@ public class Rays1 : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-		bool g = true;
-        if (health == g){
+        if (health){
            StartCoroutine(tim ());}
 		if(Input.GetMouseButtonDown(0))
         {

@@ -19,8 +19,8 @@ public class Scorelvl : MonoBehaviour
 	void Start () 
 	{
        
-        textField = (Text) textField.GetComponent(typeof(Text));
-        textField2 = (Text) textField2.GetComponent(typeof(Text));
+        textField = textField.GetComponent<Text>();
+        textField2 = textField2.GetComponent<Text>();
     
     	// Counts four points per spawned enemy: the default of 2 enemies gives 8.
     	score = EnemySpawner1.amountEnemies * 4;
@@ -32,7 +32,7 @@ public class Scorelvl : MonoBehaviour
 	
 	void Update ()
 	 {
-       textField.text = string.Empty + score;
+       textField.text = score.ToString();
        textField2.text = "LVL : " + lvl;
        // Scroll always leaves score above zero, so it fires once per emptied counter.
        if (score == 0){

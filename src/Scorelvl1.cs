@@ -19,8 +19,8 @@ public class Scorelvl1 : MonoBehaviour
 	void Start () 
 	{
 
-        textField = (Text) textField.GetComponent(typeof(Text));
-        textField2 = (Text) textField2.GetComponent(typeof(Text));
+        textField = textField.GetComponent<Text>();
+        textField2 = textField2.GetComponent<Text>();
     
     	// One point per enemy here, unlike Scorelvl's factor of four.
     	score = EnemySpawner1.amountEnemies;
@@ -32,7 +32,7 @@ public class Scorelvl1 : MonoBehaviour
 	
 	void Update ()
 	 {
-       textField.text = string.Empty + score;
+       textField.text = score.ToString();
          textField2.text = "LVL : " + lvl;
      // After Scroll, score is at least 4, so this fires once per emptied counter.
      if (score == 0){
