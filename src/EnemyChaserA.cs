@@ -59,8 +59,8 @@ public class EnemyChaserA : MonoBehaviour
            anim.SetBool("Attack", true);
            // Both static flags are raised, so each shooter script starts its end-of-round
            // sequence.
-           Rays.health = true;
-           Rays1.health = true;
+           Rays.roundOver = true;
+           Rays1.roundOver = true;
             }else if(die == false){  moveSpeed = 0.04f;}
 
        
@@ -80,7 +80,7 @@ public class EnemyChaserA : MonoBehaviour
 
 
 
-    public virtual IEnumerator Do(){
+    public virtual IEnumerator DestroyCorpse(){
          yield return new WaitForSeconds(5);
             Destroy(corpse);
     }
@@ -100,7 +100,7 @@ public class EnemyChaserA : MonoBehaviour
         moveSpeed = 0;
         animi.Stop();
        
-            StartCoroutine(Do());
+            StartCoroutine(DestroyCorpse());
        
         }
     }

@@ -54,8 +54,8 @@ public class EnemyChaserB : MonoBehaviour
         if (distance < attackRange && die == false){ 
             moveSpeed = 0;
            anim.SetBool("Attack", true);
-           // Only Rays is signalled here. The Player1 chaser also raises Rays1.health.
-           Rays.health = true;
+           // Only Rays is signalled here. The Player1 chaser also raises Rays1.roundOver.
+           Rays.roundOver = true;
 
             }else if(die == false){  moveSpeed = 0.05f;}
 
@@ -78,7 +78,7 @@ public class EnemyChaserB : MonoBehaviour
 
 
 
-    public virtual IEnumerator Do(){
+    public virtual IEnumerator DestroyCorpse(){
          yield return new WaitForSeconds(5);
             Destroy(corpse);
     }
@@ -95,7 +95,7 @@ public class EnemyChaserB : MonoBehaviour
         moveSpeed = 0;
         animi.Stop();
        
-            StartCoroutine(Do());
+            StartCoroutine(DestroyCorpse());
        
         }
     }

@@ -55,7 +55,7 @@ public class EnemyChaserC : MonoBehaviour
         if (distance < attackRange && die == false){ 
             moveSpeed = 0;
            anim.SetBool("Attack", true);
-           Rays.health = true;
+           Rays.roundOver = true;
 
             }else if(die == false){  moveSpeed = 0.05f;}
 
@@ -80,7 +80,7 @@ public class EnemyChaserC : MonoBehaviour
 
 
 
-    public virtual IEnumerator Do(){
+    public virtual IEnumerator DestroyCorpse(){
          yield return new WaitForSeconds(5);
             Destroy(corpse);
     }
@@ -98,7 +98,7 @@ public class EnemyChaserC : MonoBehaviour
         moveSpeed = 0;
         animi.Stop();
        
-            StartCoroutine(Do());
+            StartCoroutine(DestroyCorpse());
        
         }
     }

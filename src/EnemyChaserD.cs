@@ -54,7 +54,7 @@ public class EnemyChaserD : MonoBehaviour
         if (distance < attackRange && die == false){ 
             moveSpeed = 0;
            anim.SetBool("Attack", true);
-           Rays.health = true;
+           Rays.roundOver = true;
 
             }else if(die == false){  moveSpeed = 0.05f;}
 
@@ -79,7 +79,7 @@ public class EnemyChaserD : MonoBehaviour
     /// <summary>
     /// Only the corpse object is removed, five seconds after death. The enemy object itself stays.
     /// </summary>
-    public virtual IEnumerator Do(){
+    public virtual IEnumerator DestroyCorpse(){
          yield return new WaitForSeconds(5);
             Destroy(corpse);
     }
@@ -95,7 +95,7 @@ public class EnemyChaserD : MonoBehaviour
         moveSpeed = 0;
         animi.Stop();
        
-            StartCoroutine(Do());
+            StartCoroutine(DestroyCorpse());
        
         }
     }

@@ -8,19 +8,19 @@ public class Rays : MonoBehaviour {
     public GameObject obr;
      public Transform muzzleTransform;
      [System.NonSerialized]
-     public static bool health;
+     public static bool roundOver;
 
   public int meleeDamage = 10;
 
 	void Start () {
        // Static fields survive LoadLevel, so the flag is cleared on every scene start.
-       health = false;
+       roundOver = false;
         obr.SetActive(false);
          obj1.SetActive(false);
 	}
 	
-	 public virtual IEnumerator tim () {
-       if (health) {
+	 public virtual IEnumerator EndRound () {
+       if (roundOver) {
         // Timeline: obr appears at 1 s, obj1 at 3 s, and "Start" reloads at 8 s.
         yield return new WaitForSeconds(1);
        obr.SetActive(true);
@@ -32,19 +32,19 @@ public class Rays : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        if (health){
-           StartCoroutine(tim ());}
+        if (roundOver){
+           StartCoroutine(EndRound ());}
 	if(Input.GetMouseButtonDown(0))
         {
              
        Instantiate(obj, muzzleTransform.position, muzzleTransform.rotation);
           
-            Transform myTransform = Camera.main.transform;
+            Transform cameraTransform = Camera.main.transform;
 		    RaycastHit hit;
       
 		    // Aims along the camera's forward axis, not at the cursor, and reaches at most 500
 		    // units.
-		    Ray ray = new Ray(myTransform.position, myTransform.forward);
+		    Ray ray = new Ray(cameraTransform.position, cameraTransform.forward);
 
             if(Physics.Raycast(ray, out hit, 500))
             {

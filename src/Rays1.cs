@@ -7,18 +7,18 @@ public class Rays1 : MonoBehaviour {
     public GameObject obr;
      public Transform muzzleTransform;
      [System.NonSerialized]
-     public static bool health;
+     public static bool roundOver;
 
   public int meleeDamage = 10;
 
 	void Start () {
        // The static flag persists across scene loads, so it is reset here.
-       health = false;
+       roundOver = false;
         obr.SetActive(false);
 	}
 	
-	 public virtual IEnumerator tim () {
-       if (health) {
+	 public virtual IEnumerator EndRound () {
+       if (roundOver) {
         // obr appears after 1 s, and "Start" reloads 7 s later, at 8 s in total.
         yield return new WaitForSeconds(1);
        obr.SetActive(true);
@@ -28,8 +28,8 @@ public class Rays1 : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        if (health){
-           StartCoroutine(tim ());}
+        if (roundOver){
+           StartCoroutine(EndRound ());}
 		if(Input.GetMouseButtonDown(0))
         {
              

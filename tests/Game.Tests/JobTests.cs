@@ -102,9 +102,9 @@ public class JobTests
     {
         var rays = Shooter<Rays>(MainCamera());
         var enemy = Enemy<EnemyChaserB>("Player2", 10);
-        Rays.health = true;
+        Rays.roundOver = true;
         Engine.Frame(0.25f);
-        Assert.False(Rays.health || rays.obr.activeSelf || rays.obj1.activeSelf);
+        Assert.False(Rays.roundOver || rays.obr.activeSelf || rays.obj1.activeSelf);
         Input.PressMouseButton(0);
         Engine.Frame(0.25f);
         Assert.Equal(new Vector3(1, 2, 3), Find("Flash").Single().transform.position);
@@ -118,9 +118,9 @@ public class JobTests
         var enemy = Enemy<EnemyChaserA>("Player1", 10);
         enemy.transform.position = new Vector3(4, 0, 10);
         Input.mousePosition = new Vector3(600, 300, 0);
-        Rays1.health = true;
+        Rays1.roundOver = true;
         Engine.Frame(0.25f);
-        Assert.False(Rays1.health || rays.obr.activeSelf);
+        Assert.False(Rays1.roundOver || rays.obr.activeSelf);
         Input.PressMouseButton(0);
         Engine.Frame(0.25f);
         Assert.Single(Find("Flash"));
@@ -136,7 +136,7 @@ public class JobTests
         var rays1 = Shooter<Rays1>(camera);
         Enemy<EnemyChaserA>("Player1", 2);
         Engine.Frame(1);
-        Assert.True(Rays.health && Rays1.health);
+        Assert.True(Rays.roundOver && Rays1.roundOver);
         Engine.Frame(1);
         Engine.Frame(1);
         Assert.True(rays.obr.activeSelf && rays1.obr.activeSelf);
@@ -158,7 +158,7 @@ public class JobTests
     public void Job5_Chaser_WalksAttacksEvery1Point5SecondsAndDiesOnTheTenthHit(Type type, string targetTag, float speed, bool reportsToBoth)
     {
         Scorelvl.score = Scorelvl1.score = 5;
-        Rays.health = Rays1.health = false;
+        Rays.roundOver = Rays1.roundOver = false;
         var enemy = Enemy(type, targetTag, 10);
         Engine.Frame(1);
         Assert.Equal(10 - 10 * speed, enemy.transform.position.z, 4);
@@ -166,8 +166,8 @@ public class JobTests
         var printed = Printed(() => { for (var frame = 0; frame < 12; frame++) Engine.Frame(0.25f); });
         Assert.Equal(2, printed.Split("SendMessage enemy has no receiver!").Length - 1);
         var anim = enemy.GetComponent<Animator>();
-        Assert.True(anim.GetBool("Attack") && Rays.health);
-        Assert.Equal(reportsToBoth, Rays1.health);
+        Assert.True(anim.GetBool("Attack") && Rays.roundOver);
+        Assert.Equal(reportsToBoth, Rays1.roundOver);
         for (var hit = 0; hit < 10; hit++) enemy.SendMessage("ApplyDamage", 10);
         Assert.False(enemy.GetComponent<Collider>().enabled);
         Assert.Equal((4, reportsToBoth ? 4 : 5), (Scorelvl.score, Scorelvl1.score));
