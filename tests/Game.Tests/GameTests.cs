@@ -7,10 +7,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md (numbered as there), then the rules and branches that the jobs rest on.
-public class JobTests
+// A test for each thing the game does, then the rules and branches that those rest on.
+public class GameTests
 {
-    public JobTests() => Engine.Reset();
+    public GameTests() => Engine.Reset();
 
     static GameObject[] Find(string tag) => GameObject.FindGameObjectsWithTag(tag);
 
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job1_Consent_StaysUntilAcceptedThenLoadsStartOnEveryLaunch()
+    public void Consent_StaysUntilAcceptedThenLoadsStartOnEveryLaunch()
     {
         PlayerPrefs.DeleteAll();
         Engine.Levels["Start"] = () => { };
@@ -98,7 +98,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_Rays_ClickFlashesAndDamagesTheEnemyAhead()
+    public void Rays_ClickFlashesAndDamagesTheEnemyAhead()
     {
         var rays = Shooter<Rays>(MainCamera());
         var enemy = Enemy<EnemyChaserB>("Player2", 10);
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_Rays1_ClickDamagesTheEnemyUnderTheCursor()
+    public void Rays1_ClickDamagesTheEnemyUnderTheCursor()
     {
         var rays = Shooter<Rays1>(MainCamera());
         var enemy = Enemy<EnemyChaserA>("Player1", 10);
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_RoundOver_AnEnemyAtItsTargetShowsThePanelsThenReloadsStart()
+    public void RoundOver_AnEnemyAtItsTargetShowsThePanelsThenReloadsStart()
     {
         Engine.Levels["Start"] = () => { };
         var camera = MainCamera();
@@ -155,7 +155,7 @@ public class JobTests
     [InlineData(typeof(EnemyChaserB), "Player2", 0.05f, false)]
     [InlineData(typeof(EnemyChaserC), "Player3", 0.05f, false)]
     [InlineData(typeof(EnemyChaserD), "Player4", 0.05f, false)]
-    public void Job5_Chaser_WalksAttacksEvery1Point5SecondsAndDiesOnTheTenthHit(Type type, string targetTag, float speed, bool reportsToBoth)
+    public void Chaser_WalksAttacksEvery1Point5SecondsAndDiesOnTheTenthHit(Type type, string targetTag, float speed, bool reportsToBoth)
     {
         Scorelvl.score = Scorelvl1.score = 5;
         Rays.roundOver = Rays1.roundOver = false;
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_MenuEnemy_WalksLeavesAtItsTargetAndDiesWithoutScoring()
+    public void MenuEnemy_WalksLeavesAtItsTargetAndDiesWithoutScoring()
     {
         Scorelvl.score = Scorelvl1.score = 5;
         var walker = Enemy<AImenu>("Player", 10);
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_Spawner_StSpawnsTheWaveOneEvery2To4Seconds()
+    public void Spawner_StSpawnsTheWaveOneEvery2To4Seconds()
     {
         EnemySpawner1.amountEnemies = 2;
         var point = new GameObject("Spawn point");
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_Scorelvl_ShowsFourPointsAnEnemyAndScrollsAtZero()
+    public void Scorelvl_ShowsFourPointsAnEnemyAndScrollsAtZero()
     {
         EnemySpawner1.amountEnemies = 2;
         var lane = Lane<Scorelvl>();
@@ -235,7 +235,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_Scorelvl1_ShowsOnePointAnEnemyAndScrollsAtZero()
+    public void Scorelvl1_ShowsOnePointAnEnemyAndScrollsAtZero()
     {
         EnemySpawner1.amountEnemies = 2;
         var lane = Lane<Scorelvl1>();
@@ -248,7 +248,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_Rotation_EachQuarterTurnSetsItsBoolAndShowsItsPart()
+    public void Rotation_EachQuarterTurnSetsItsBoolAndShowsItsPart()
     {
         var rotation = new GameObject("Rotation").AddComponent<RotationController>();
         var anim = rotation.anim = rotation.gameObject.AddComponent<Animator>();
@@ -273,7 +273,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_TimedObjects_ShowHideAndFreezeOnTime()
+    public void TimedObjects_ShowHideAndFreezeOnTime()
     {
         var delayed = new GameObject("Delayed").AddComponent<DelayedActivator>();
         delayed.delayedObject = new GameObject("Late");
@@ -301,7 +301,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_Floor_HoldsAFallingObjectAtMinus3Point2()
+    public void Floor_HoldsAFallingObjectAtMinus3Point2()
     {
         var body = new GameObject("Body");
         body.transform.position = new Vector3(1, -5, 2);
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_Crosshair_HidesTheCursorAndFollowsTheMouseInViewportCoordinates()
+    public void Crosshair_HidesTheCursorAndFollowsTheMouseInViewportCoordinates()
     {
         Cursor.visible = true;
         MainCamera();
